@@ -103,7 +103,8 @@ public class BallsSelection : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The text is rewritten every frame so purchases and ad rewards show at once.
+        // The total is re-read and the text rewritten every frame so purchases and ad rewards show at once.
+        CoinsCount = PlayerPrefs.GetInt("NoOfCoinsCollected", 0);
         CoinsText.text = "" + CoinsCount;
 
         if (Input.GetKey(KeyCode.Escape))

@@ -62,6 +62,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 
+        public T[] GetComponents<T>() where T : Component => components.OfType<T>().ToArray();
+
         public void SetActive(bool value)
         {
             activeSelf = value;
