@@ -41,7 +41,7 @@ public static class Game
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0)
             return;
-        string arg = words.Length > 1 ? words[^1] : null;
+        string arg = words.Length > 1 ? string.Join(" ", words.Skip(1)) : null;
         switch (words[0])
         {
             case "click":
@@ -59,7 +59,7 @@ public static class Game
                 Step();
                 break;
             case "touch" when arg != null:
-                Touch(GameObject.Find(words.Length > 2 ? words[1] : "Sphere"), arg);
+                Touch(GameObject.Find(words.Length > 2 ? string.Join(" ", words[1..^1]) : "Sphere"), words[^1]);
                 break;
             case "wait" when double.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out double seconds):
                 for (int i = 0; i < Math.Round(seconds * 60) && !Engine.quit; i++)
@@ -130,7 +130,7 @@ public static class Game
         if (obj.GetComponent<Image>() is Image image)
             line += $" [image {Describe(image.sprite)}, fill {image.fillAmount:0.##}]";
         if (obj.GetComponent<Animation>() is Animation animation && animation.isPlaying)
-            line += $" [animation {Describe(animation.clip)} played]";
+            line += animation.clip ? $" [animation {animation.clip.name} played]" : " [animation played]";
         Console.WriteLine(line);
         foreach (Transform child in obj.transform)
             Print(child.gameObject, indent + "  ");
@@ -138,6 +138,7 @@ public static class Game
 
     static string Describe(object value) => value switch
     {
+        Material material => "texture " + Describe(material.mainTexture),
         UnityEngine.Object o => o ? (o as Component)?.gameObject.name ?? o.name : "none",
         null => "none",
         string s => '"' + s + '"',

@@ -15,6 +15,8 @@ public static class Scenes
             Shop();
         else if (level == 2)
             ThemeSelection();
+        else
+            Level();
     }
 
     static void MainMenu()
@@ -94,6 +96,139 @@ public static class Scenes
         MakeButton("Rainy", ui, functions.RainyLevel);
         MakeButton("Fantasy", ui, functions.FanstasyLevel);
         MakeButton("Balls", ui, functions.BallsMenu);
+    }
+
+    // The seven themes (3 to 9) share one layout.
+    static void Level()
+    {
+        var functions = Functions();
+        var ui = functions.gameObject;
+        functions.InfoPanel = Make("InfoPanel", ui, false);
+        MakeButton("HideInfo", functions.InfoPanel, () =>
+        {
+            functions.HideInfo();
+            functions.InfoPanel.SetActive(false);
+        });
+
+        var manager = Make("Game Manager", null, false);
+        var score = Script<ScoreManager>(manager);
+        manager.AddComponent<AudioSource>();
+        score.ScoreObj = Animated("ScoreObj", manager, true);
+        score.scoreTxt = MakeText("Score", score.ScoreObj);
+        score.CoinTxt = MakeText("Coins", manager);
+        score.MedalsBg = Make("MedalsBg", manager, false);
+        score.BronzeMedal = Animated("BronzeMedal", manager, false);
+        score.SilverMedal = Animated("SilverMedal", manager, false);
+        score.GoldMedal = Animated("GoldMedal", manager, false);
+        score.fireworks = Enumerable.Range(1, 3).Select(i => Make("Fireworks" + i, manager, false)).ToArray();
+
+        // The ball is turned so that its own up, along which it rolls, is the track's z.
+        var sphere = Make("Sphere");
+        sphere.transform.rotation.eulerAngles = new Vector3(90, 0, 0);
+        sphere.AddComponent<Collider>();
+        sphere.AddComponent<Renderer>();
+        sphere.AddComponent<AudioSource>();
+        sphere.AddComponent<Animation>();
+        sphere.AddComponent<PlayerMovement>();
+        var ball = Script<InitializingScript>(sphere);
+        ball.textures = Enumerable.Range(1, 6).Select(i => new Texture { name = "Ball" + i }).ToArray();
+        ball.Chances = Enumerable.Range(1, 4).Select(i => Make("Life" + i, ui, i == 1)).ToArray();
+        ball.FireParticle = Make("Fire", sphere, false);
+        ball.LightC = Make("CoinLight", sphere, false);
+        ball.spawnPoint = Make("SpawnPoint");
+        ball.spawnPoint.transform.position = new Vector3(0, 30, 0);
+        ball.MenuPanel = Make("MenuPanel", ui);
+        ball.GameOverTag = Animated("GameOver", ui, true);
+        ball.HighscoreTxt1 = MakeText("ScoreLabel", ball.GameOverTag);
+        ball.HighscoreTxt2 = MakeText("ScoreValue", ball.GameOverTag);
+        ball.HighscoreTxt3 = MakeText("BestLabel", ball.GameOverTag);
+        ball.HighscoreTxt4 = MakeText("BestValue", ball.GameOverTag);
+        ball.BestImg = Animated("BestImg", ball.GameOverTag, false);
+        MakeButton("Replay", ball.GameOverTag, functions.ReloadLevel);
+        MakeButton("Themes", ball.GameOverTag, functions.ThemeSelection);
+        MakeButton("Balls", ball.GameOverTag, functions.BallsMenu);
+        ball.RateUsPanel = Make("RateUsPanel", ui, false);
+        MakeButton("RateUs", ball.RateUsPanel, functions.RateUs);
+        ball.SaveLifePop = Make("SaveLifePop", ui, false);
+        MakeButton("SaveLife", ball.SaveLifePop, () =>
+        {
+            ball.SaveLife();
+            ball.SaveLifePop.SetActive(false);
+        });
+        MakeButton("NoThanks", ball.SaveLifePop, () =>
+        {
+            ball.NoSaveLife();
+            ball.SaveLifePop.SetActive(false);
+        });
+        ball.CountDownText = MakeText("CountDown", ui, false);
+        ball.MultiplierColEffect = ball.MagnetColEffect = Make("PowerUpEffect", null, false);
+        ball.MultiplierCollectionSound = ball.MagnetCollectionSound = Make("PowerUpSound").AddComponent<AudioSource>();
+        ball.MultiplierBar = Make("MultiplierBar", ui, false);
+        ball.slider2x = ball.MultiplierBar.AddComponent<Image>();
+        ball.Magnetbar = Make("MagnetBar", ui, false);
+        ball.magnet = ball.Magnetbar.AddComponent<Image>();
+
+        var cylinder = Script<CylinderRotation>(Make("Cylinder"));
+        cylinder.ball = sphere;
+        cylinder.spawner = ball.spawnPoint;
+
+        var start = Make("Start").AddComponent<StartScript>();
+        start.GameManager = manager;
+        start.PlayBtn = MakeButton("Play", ball.MenuPanel, start.GameStart);
+        start.LeftBtn = MakeButton("Left", ball.MenuPanel, cylinder.goLeft);
+        start.RightBtn = MakeButton("Right", ball.MenuPanel, cylinder.goRight);
+        start.LeftBtn.interactable = start.RightBtn.interactable = false;
+        start.CoinTxt = MakeText("CoinTotal", ui);
+
+        var camera = Make("Camera");
+        camera.transform.position = new Vector3(0, 4, -8);
+        camera.AddComponent<FollowScript>().player = sphere;
+
+        var pool = Make("Pool").AddComponent<ObjectPoolerScript>();
+        pool.pooledObjectType1 = Segment("Segment1", pool.gameObject, "Magnet");
+        pool.pooledObjectType2 = Segment("Segment2", pool.gameObject, "Multiplier2x");
+        pool.pooledObjectType3 = Segment("Segment3", pool.gameObject);
+        pool.pooledObjectType4 = Segment("Segment4", pool.gameObject);
+        Segment("Track", null, "Magnet", "Multiplier2x");
+
+        var trees = Make("Trees");
+        trees.AddComponent<Collider>();
+        trees.AddComponent<TreeInitialization>().spawnPoint = ball.spawnPoint;
+        var tree = Make("Tree");
+        tree.transform.position = new Vector3(-6, 10, 12);
+        tree.AddComponent<TreeMovement>();
+        var setUp = Make("SetUp");
+        setUp.AddComponent<Rigidbody>();
+        setUp.AddComponent<SetUpMovement>();
+    }
+
+    // A track segment: a coin, an obstacle and a Respawn marker one after another, and its power-ups.
+    // Shown only when it has no parent; under the pool it is a hidden prefab.
+    static GameObject Segment(string name, GameObject parent, params string[] powerUps)
+    {
+        var segment = Make(name, parent, parent == null);
+        Tagged("Coin", segment, 3).AddComponent<CoinRotation>();
+        Tagged("Enemy", segment, 6).name = "Obstacle";
+        Tagged("Respawn", segment, 9);
+        foreach (var powerUp in powerUps)
+            Tagged(powerUp, segment, 4.5f);
+        return segment;
+    }
+
+    static GameObject Tagged(string tag, GameObject segment, float z)
+    {
+        var obj = Make(tag, segment);
+        obj.tag = tag;
+        obj.transform.localPosition = new Vector3(0, 0, z);
+        obj.AddComponent<Collider>();
+        return obj;
+    }
+
+    static GameObject Animated(string name, GameObject parent, bool active)
+    {
+        var obj = Make(name, parent, active);
+        obj.AddComponent<Animation>();
+        return obj;
     }
 
     static UIFUNCTIONS Functions()

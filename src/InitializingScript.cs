@@ -71,7 +71,7 @@ public class InitializingScript : MonoBehaviour
 		GetComponent<Renderer>().material.mainTexture  = textures[BallNumber-1];
 		if (GoogleAnalytics.instance)
 		{
-			GoogleAnalytics.instance.LogScreen("Playing With Ball No " + BallNumber+1);
+			GoogleAnalytics.instance.LogScreen("Playing With Ball No " + BallNumber);
 		}
 
 		switch (BallNumber-1) 
@@ -116,22 +116,22 @@ public class InitializingScript : MonoBehaviour
 
 		if (GoogleAnalytics.instance)
 		{
-			if(Application.loadedLevel ==1)
+			if(Application.loadedLevel ==3)
 			GoogleAnalytics.instance.LogScreen("Day Theme");
 
-			if(Application.loadedLevel ==2)
+			if(Application.loadedLevel ==5)
 				GoogleAnalytics.instance.LogScreen("Night Theme");
 
-			if(Application.loadedLevel ==3)
+			if(Application.loadedLevel ==7)
 				GoogleAnalytics.instance.LogScreen("Snow Theme");
 
 			if(Application.loadedLevel ==4)
 				GoogleAnalytics.instance.LogScreen("SunShine Theme");
 
-			if(Application.loadedLevel ==5)
+			if(Application.loadedLevel ==6)
 				GoogleAnalytics.instance.LogScreen("CartooniNight Theme");
 
-			if(Application.loadedLevel ==7)
+			if(Application.loadedLevel ==8)
 				GoogleAnalytics.instance.LogScreen("Rainy Theme");
 
 			if(Application.loadedLevel ==9)

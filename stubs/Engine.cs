@@ -173,7 +173,7 @@ namespace UnityEngine
             return distance <= maxDistanceDelta ? target : current + (target - current) * (maxDistanceDelta / distance);
         }
 
-        public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
+        public override string ToString() => $"({x + 0f:0.##}, {y + 0f:0.##}, {z + 0f:0.##})";
     }
 
     /// <summary>A rotation kept as Euler angles in degrees.</summary>

@@ -41,6 +41,13 @@ public abstract class PlayTest : IDisposable
         Game.Boot();
     }
 
+    /// <summary>From the main menu through the shop, where the saved ball is owned, to a theme.</summary>
+    protected string StartLevel(string theme = "Day", int ball = 1, params (string key, int value)[] saved)
+    {
+        Restart(saved.Append(("BallSelected", ball)).Append(("IsBall" + ball + "Bought?", 1)).ToArray());
+        return Do("click Play", "click Select", "click " + theme);
+    }
+
     protected static GameObject Obj(string name) => Engine.Objects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).First();
 
     protected static bool Shown(string name) => Engine.Objects.Any(o => o.name == name && o.activeInHierarchy);
