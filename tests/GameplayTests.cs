@@ -10,8 +10,6 @@ public class GameplayTests : PlayTest
 
     static float Turn => Obj("Cylinder").transform.rotation.eulerAngles.y;
 
-    static bool AnyShown(string name) => Engine.Objects.Any(o => o.name == name && o.activeInHierarchy);
-
     [Fact]
     public void PlayStartsScoringAndSteersTheCylinder()
     {
@@ -85,7 +83,7 @@ public class GameplayTests : PlayTest
     {
         StartLevel(saved: ("NoOfCoinsCollected", 7));
         Do("click Play", "touch Coin");
-        Assert.False(AnyShown("Coin"));
+        Assert.False(Shown("Coin"));
         Assert.Equal("8", Text("Coins"));
         Do("touch Multiplier2x", "wait 10");
         Assert.InRange(ScoreManager.Score, 39, 42);
