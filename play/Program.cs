@@ -45,8 +45,7 @@ public static class Game
         switch (words[0])
         {
             case "click":
-                var button = Engine.Objects.Where(o => o.name == arg).OrderBy(o => !o.activeInHierarchy)
-                    .Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null);
+                var button = Named(arg)?.GetComponent<Button>();
                 if (button == null)
                     Console.WriteLine("no button " + arg);
                 else if (!button.Click())
@@ -73,6 +72,9 @@ public static class Game
                 break;
         }
     }
+
+    /// <summary>The object called name, a shown one before a hidden one.</summary>
+    public static GameObject Named(string name) => Engine.Objects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).FirstOrDefault();
 
     // One frame, and one more when a scene was loaded, so that the new scene has started.
     static void Step()
@@ -106,7 +108,7 @@ public static class Game
                 Print(root, "");
             return;
         }
-        var obj = Engine.Objects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).FirstOrDefault();
+        var obj = Named(name);
         if (obj == null)
         {
             Console.WriteLine("no object " + name);

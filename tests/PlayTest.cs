@@ -48,7 +48,7 @@ public abstract class PlayTest : IDisposable
         return Do("click Play", "click Select", "click " + theme);
     }
 
-    protected static GameObject Obj(string name) => Engine.Objects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).First();
+    protected static GameObject Obj(string name) => Game.Named(name);
 
     protected static bool Shown(string name) => Engine.Objects.Any(o => o.name == name && o.activeInHierarchy);
 
