@@ -53,9 +53,11 @@ public static class Game
                 else
                     Step();
                 break;
-            case "key" when Enum.TryParse(arg, out KeyCode key):
-                Engine.Hold(key);
-                Step();
+            case "key" when words.Length > 1 && Enum.TryParse(words[1], out KeyCode key):
+                int frames = words.Length > 2 && int.TryParse(words[2], out int count) ? count : 1;
+                Engine.Hold(key, frames);
+                for (int i = 0; i < frames && !Engine.quit; i++)
+                    Step();
                 break;
             case "touch" when arg != null:
                 Touch(GameObject.Find(words.Length > 2 ? string.Join(" ", words[1..^1]) : "Sphere"), words[^1]);
@@ -68,7 +70,7 @@ public static class Game
                 Show(arg);
                 break;
             default:
-                Console.WriteLine("commands: click NAME, key KEY, touch [OBJECT] TAG, wait SECONDS, show [NAME]");
+                Console.WriteLine("commands: click NAME, key KEY [FRAMES], touch [OBJECT] TAG, wait SECONDS, show [NAME]");
                 break;
         }
     }

@@ -107,7 +107,7 @@ public class BallsSelection : MonoBehaviour
         CoinsCount = PlayerPrefs.GetInt("NoOfCoinsCollected", 0);
         CoinsText.text = "" + CoinsCount;
 
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             Destroy(GameObject.Find("Music"));
 

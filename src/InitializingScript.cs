@@ -191,8 +191,11 @@ public class InitializingScript : MonoBehaviour
 		if(obj.tag == "Multiplier2x")
 		{
 			slider2x.fillAmount =1;
+			if (!IsInvoking ("RemoveMultiplier2x"))
+				multiplier = multiplier / 2;		// To Double the score on collecting 2x; another 2x only restarts the bar
+			CancelInvoke ("RemoveMultiplier2x");
+			CancelInvoke ("Reducingmultiplierbar");
 			Invoke ("RemoveMultiplier2x", 20);
-			multiplier = multiplier / 2;		// To Double the score on collecting 2x
 			obj.gameObject.SetActive (false);
 			GameObject gm = (GameObject)Instantiate (MultiplierColEffect);
 			gm.transform.position = obj.transform.position;
@@ -207,10 +210,11 @@ public class InitializingScript : MonoBehaviour
 			magneteffectunable = true;
 			Invoke ("RemoveMagneteffect", 20);
 			obj.gameObject.SetActive (false);
-			GameObject gm = (GameObject)Instantiate (MultiplierColEffect);
+			GameObject gm = (GameObject)Instantiate (MagnetColEffect);
 			gm.transform.position = obj.transform.position;
-			MultiplierCollectionSound.Play ();
+			MagnetCollectionSound.Play ();
 			Magnetbar.gameObject.SetActive (true);
+			CancelInvoke ("ReducingMagnetBar");
 			Invoke ("ReducingMagnetBar", 1);
 		
 		}

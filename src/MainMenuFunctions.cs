@@ -80,7 +80,7 @@ public class MainMenuFunctions : MonoBehaviour {
 			AdsPanel = false;
 			FreeCoins.gameObject.SetActive (false);
 		}
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			//Ask For Quit Confirmation Panel
 			int adFree = PlayerPrefs.GetInt ("NoAds", 0);

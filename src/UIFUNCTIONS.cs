@@ -61,7 +61,7 @@ public class UIFUNCTIONS : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
 
             int disableAds = PlayerPrefs.GetInt("NoAds", 0);

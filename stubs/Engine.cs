@@ -124,6 +124,10 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Engine.clock + time));
 
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName);
+
+        public bool IsInvoking(string methodName) => Engine.invokes.Any(i => i.target == this && i.method == methodName);
+
         internal override Component Copy()
         {
             var copy = (MonoBehaviour)base.Copy();
@@ -243,15 +247,20 @@ namespace UnityEngine
         internal static List<GameObject> roots = new List<GameObject>();
         internal static List<(MonoBehaviour target, string method, double due)> invokes = new List<(MonoBehaviour, string, double)>();
         internal static double clock;
-        internal static HashSet<KeyCode> held = new HashSet<KeyCode>();
+        internal static Dictionary<KeyCode, int> held = new Dictionary<KeyCode, int>();
+        internal static HashSet<KeyCode> pressed = new HashSet<KeyCode>();
         internal static int? pendingLevel;
         static bool building;
 
         /// <summary>Every object of the scene, each parent before its children.</summary>
         public static IEnumerable<GameObject> Objects => roots.ToList().SelectMany(o => o.Tree());
 
-        /// <summary>Holds a key for the next frame.</summary>
-        public static void Hold(KeyCode key) => held.Add(key);
+        /// <summary>Presses a key and holds it for the next frames.</summary>
+        public static void Hold(KeyCode key, int frames = 1)
+        {
+            held[key] = frames;
+            pressed.Add(key);
+        }
 
         /// <summary>Drops every object not kept by DontDestroyOnLoad, builds scene n, then wakes it.</summary>
         public static void Load(int level)
@@ -316,7 +325,10 @@ namespace UnityEngine
                 invokes.RemoveAt(next);
                 invoke.target.Call(invoke.method);
             }
-            held.Clear();
+            pressed.Clear();
+            foreach (var key in held.Keys.ToList())
+                if (--held[key] <= 0)
+                    held.Remove(key);
             if (pendingLevel is not int level)
                 return false;
             pendingLevel = null;

@@ -17,9 +17,9 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static bool GetKey(KeyCode key) => Engine.held.Contains(key);
+        public static bool GetKey(KeyCode key) => Engine.held.ContainsKey(key);
 
-        public static bool GetKeyDown(KeyCode key) => Engine.held.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => Engine.pressed.Contains(key);
     }
 
     public static class Random

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -97,6 +98,14 @@ public class GameplayTests : PlayTest
         Assert.Equal(8, Saved("NoOfCoinsCollected"));
 
         StartLevel();
+        Do("click Play", "touch Multiplier2x", "wait 15", "touch Respawn", "touch Respawn", "touch Multiplier2x", "wait 10");
+        Assert.Equal(0.5f, Obj("MultiplierBar").GetComponent<Image>().fillAmount, 1);
+        Do("wait 12");
+        score = ScoreManager.Score;
+        Do("wait 5");
+        Assert.InRange(ScoreManager.Score - score, 9, 11);
+
+        StartLevel();
         Do("touch Respawn", "touch Magnet", "wait 0.5");
         var coins = Engine.Objects.Where(o => o.name == "Coin" && o.activeInHierarchy).ToList();
         Assert.Equal(At("Sphere"), coins[0].transform.position);
@@ -104,6 +113,10 @@ public class GameplayTests : PlayTest
         Do("wait 20");
         Assert.False(Shown("MagnetBar"));
         Assert.Equal(new Vector3(0, 0, 3), coins[0].transform.position);
+
+        StartLevel();
+        Do("click Play", "touch Magnet", "wait 5", "touch Respawn", "touch Respawn", "touch Respawn", "touch Magnet", "wait 10");
+        Assert.Equal(0.5f, Obj("MagnetBar").GetComponent<Image>().fillAmount, 1);
     }
 
     [Fact]
@@ -221,7 +234,7 @@ public class GameplayTests : PlayTest
         Do("click Snow", "click Balls");
         Assert.Equal(1, Application.loadedLevel);
         Do("click Select", "click Rainy", "click Play");
-        Assert.Contains("video ad shown", Do("key Escape"));
+        Assert.Equal(1, Regex.Count(Do("key Escape 5"), "video ad shown"));
         Assert.Equal(2, Application.loadedLevel);
 
         StartLevel(saved: ("NoAds", 1));
